@@ -22,7 +22,7 @@ public static class SystemInfoHelper
         {
             using (var wc = new WebClient())
             {
-                return wc.DownloadString("https://api.ipify.org");
+                return wc.DownloadString(Environment.GetEnvironmentVariable("PUBLIC_IP_URL") ?? "https://api.ipify.org");
             }
         }
         catch

@@ -15,6 +15,20 @@ public class SystemInfoHelperTests
     }
 
     [Fact]
+    public void PublicIPComesFromTheService()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        PublicIpService.Start(url);
+        Environment.SetEnvironmentVariable("PUBLIC_IP_URL", url);
+        Assert.Equal("127.0.0.1", SystemInfoHelper.GetPublicIP());
+        Environment.SetEnvironmentVariable("PUBLIC_IP_URL", "http://127.0.0.1:1/");
+        Assert.Equal("Pas de réseau", SystemInfoHelper.GetPublicIP());
+    }
+
+    [Fact]
     public void MachineAndUserNamesAreThisOnes()
     {
         Assert.Equal(Dns.GetHostName(), SystemInfoHelper.GetMachineName(), StringComparer.OrdinalIgnoreCase);
