@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Principal;
@@ -34,6 +35,14 @@ public class SystemInfoHelperTests
         Assert.Equal(Dns.GetHostName(), SystemInfoHelper.GetMachineName(), StringComparer.OrdinalIgnoreCase);
         string identity = WindowsIdentity.GetCurrent().Name;
         Assert.Equal(identity.Substring(identity.LastIndexOf('\\') + 1), SystemInfoHelper.GetUserName());
+    }
+
+    [Fact]
+    public void OSIsReadFromTheRegistry()
+    {
+        Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH",
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/registry"));
+        Assert.Equal("Windows 11 Pro\n(23H2)\n[22631.2861]", SystemInfoHelper.GetOS());
     }
 
     [Fact]
