@@ -1,6 +1,5 @@
 // Remplaçant du service d'IP publique (https://api.ipify.org), qu'on ne peut pas joindre d'ici :
 // comme le vrai service, il répond à chaque GET par l'adresse de l'appelant, en texte brut.
-using System;
 using System.Net;
 using System.Text;
 using System.Threading;
