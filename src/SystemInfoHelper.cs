@@ -54,9 +54,9 @@ public static class SystemInfoHelper
         //    mais certains postes ne renvoient pas DisplayVersion → on garde le fallback registre.
         try
         {
-            var searcher = new System.Management.ManagementObjectSearcher(
+            var searcher = new ManagementObjectSearcher(
                 "SELECT Caption, Version, BuildNumber, DisplayVersion FROM Win32_OperatingSystem");
-            foreach (System.Management.ManagementObject os in searcher.Get())
+            foreach (ManagementObject os in searcher.Get())
             {
                 caption = os["Caption"]?.ToString() ?? caption;
                 version = os["Version"]?.ToString() ?? version;
@@ -72,7 +72,7 @@ public static class SystemInfoHelper
         // 3) Registre (CurrentVersion) : très fiable pour l'affichage et la build
         try
         {
-            using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
+            using (var key = Registry.LocalMachine.OpenSubKey(
                 "SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion"))
             {
                 if (key != null)
