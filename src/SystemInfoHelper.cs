@@ -43,12 +43,11 @@ public static class SystemInfoHelper
 
     public static string GetOS()
     {
-        // 1) Valeurs par défaut via Environment (fallback si WMI/Registry échoue)
+        // 1) Valeurs par défaut (fallback si WMI/Registry échoue)
         string caption = "";                // Nom affichable (ex: Windows 10)
         string buildNumber = "";            // ex: 19045
         string displayVersion = "";         // ex: 22H2 / 21H2 (plus fiable que Version)
         string ubr = "";                    // Update Build Revision (ex: 1234)
-        string version = Environment.OSVersion.Version.ToString(); // 10.0.xxxxx (souvent inexact pour W11)
 
         // 2) WMI (Win32_OperatingSystem) : retourne souvent le bon "Caption"
         //    mais certains postes ne renvoient pas DisplayVersion → on garde le fallback registre.
@@ -59,7 +58,6 @@ public static class SystemInfoHelper
             foreach (ManagementObject os in searcher.Get())
             {
                 caption = os["Caption"]?.ToString() ?? caption;
-                version = os["Version"]?.ToString() ?? version;
                 buildNumber = os["BuildNumber"]?.ToString() ?? buildNumber;
                 displayVersion = os["DisplayVersion"]?.ToString() ?? displayVersion; // ex: 22H2, 23H2, 21H2
             }
